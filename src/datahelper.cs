@@ -62,7 +62,7 @@ namespace MyAutoTst
             // The count is clamped to the bytes actually present, and frames of 2 bytes or fewer
             // give 0. Example: src of 9 bytes with src[2]=6 gives min(6, 6) = 6 bytes, which is 3
             // registers.
-            int byteCount = src.Length > 2 ? Math.Min((int)src[2], src.Length - 3) : 0;
+            int byteCount = src.Length > 2 ? Math.Min(src[2], src.Length - 3) : 0;
                 data = new Object[byteCount/2];
             // The third argument is a register count (bytes / 2), not a byte count. The result is
             // read back through the shared static field that bytes2object replaces.
